@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+
+namespace Zalvotia.Ics.SteelBar.Web.Pages.SteelBar.Records.AlertRecord;
+/// <summary>
+/// The list page loads no data in the handler.
+/// </summary>
+public class IndexModel : SteelBarPageModel
+{
+    public virtual async Task OnGetAsync()
+    {
+        await Task.CompletedTask;
+    }
+}
