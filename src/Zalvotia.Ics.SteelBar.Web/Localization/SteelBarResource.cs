@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.SteelBar.Localization;
+
+public class SteelBarResource
+{
+}

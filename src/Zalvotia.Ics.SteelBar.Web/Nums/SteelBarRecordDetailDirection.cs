@@ -1,0 +1,7 @@
+namespace Zalvotia.Ics.SteelBar.Nums;
+
+public enum SteelBarRecordDetailDirection
+{
+    X,
+    Y
+}
