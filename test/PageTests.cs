@@ -22,6 +22,24 @@ public class PageTests(SteelBarHost host) : IClassFixture<SteelBarHost>
     async Task<string> PostAsync(string api, object dto) =>
         (await (await _client.PostAsJsonAsync($"/api/app/{api}", dto)).Content.ReadFromJsonAsync<JsonElement>()).GetProperty("id").GetString();
 
+    [Theory]
+    [InlineData("Bills/SteelBarBill", "steel-bar-bill", "BillNo", "input")]
+    [InlineData("Clients/SteelBarClient", "steel-bar-client", "Name", "textarea")]
+    public async Task CreateAndEditModalsSaveThroughTheService(string page, string api, string field, string remarkTag)
+    {
+        var name = $"{Guid.NewGuid()}";
+        Assert.Equal(HttpStatusCode.NoContent, await SubmitAsync($"/SteelBar/{page}/CreateModal", $"ViewModel.{field}", name));
+        var rows = (await _client.GetFromJsonAsync<JsonElement>($"/api/app/{api}?MaxResultCount=99")).GetProperty("items").EnumerateArray();
+        var edit = $"/SteelBar/{page}/EditModal?id={rows.Single(row => $"{row}".Contains(name)).GetProperty("id")}";
+        Assert.Matches($"(?s)value=\"{name}\".*<{remarkTag}[^>]+ViewModel.Remark", await _client.GetStringAsync(edit));
+        Assert.Equal(HttpStatusCode.NoContent, await SubmitAsync(edit, $"ViewModel.{field}", "edited"));
+        Assert.Contains("\":\"edited\"", await _client.GetStringAsync($"/api/app/{api}?MaxResultCount=99"));
+    }
+
+    [Fact]
+    public async Task EditModalOfAnUnknownIdAnswers404() =>
+        Assert.Equal(HttpStatusCode.NotFound, (await _client.GetAsync($"/SteelBar/Bills/SteelBarBill/EditModal?id={Guid.NewGuid()}")).StatusCode);
+
     [Fact]
     public async Task LandingPageShowsOnlyTheGrantedMenuEntriesUnderTheSteelBarGroup()
     {
