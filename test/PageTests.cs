@@ -41,6 +41,37 @@ public class PageTests(SteelBarHost host) : IClassFixture<SteelBarHost>
         Assert.Equal(HttpStatusCode.NotFound, (await _client.GetAsync($"/SteelBar/Bills/SteelBarBill/EditModal?id={Guid.NewGuid()}")).StatusCode);
 
     [Fact]
+    public async Task DetailModalShowsTheRecordWithItsXAndYRowsApartAndItsImages()
+    {
+        var record = await PostAsync("steel-bar-record", new { deviceNo = "D-7" });
+        await PostAsync("steel-bar-record-detail", new { recordId = record, direction = 0, thickness = 31 });
+        await PostAsync("steel-bar-record-detail", new { recordId = record, direction = 1, thickness = 32 });
+        await PostAsync("steel-bar-record-detail", new { direction = 0, thickness = 33 });
+        await PostAsync("steel-bar-record-image", new { recordId = record, url = "/7.jpg" });
+        Assert.Matches("(?s)<dd>D-7</dd>.*<table id=\"X\">((?!<table).)*<td>31</td>((?!<td>3).)*<table id=\"Y\">.*<td>32</td>((?!<td>3).)*<img src=\"/7.jpg\"",
+            await _client.GetStringAsync($"/SteelBar/Records/SteelBarRecord/DetailModal?id={record}"));
+    }
+
+    [Theory]
+    [InlineData("SteelBarRecord", "steel-bar-record", " data-modal=\"/SteelBar/Records/SteelBarRecord/DetailModal\"")]
+    [InlineData("SteelBarRecordDetail", "steel-bar-record-detail", ">")]
+    [InlineData("SteelBarRecordImage", "steel-bar-record-image", ">")]
+    public async Task ListPageReadsItsRowsFromTheApi(string page, string api, string tableEnd)
+    {
+        var id = await PostAsync(api, new { });
+        Assert.Contains($"<table data-api=\"{api}\"{tableEnd}", await _client.GetStringAsync($"/SteelBar/Records/{page}"));
+        Assert.Contains(id, await _client.GetStringAsync($"/api/app/{api}?MaxResultCount=99"));
+        Assert.EndsWith("\"items\":[]}", await _client.GetStringAsync($"/api/app/{api}?SkipCount=99"));
+    }
+
+    [Fact]
+    public async Task AlertRecordPageAndItsListModalOpen()
+    {
+        Assert.Contains("<h1>Alert records</h1>", await _client.GetStringAsync("/SteelBar/Records/AlertRecord"));
+        Assert.Contains("<h3>Alert records</h3>", await _client.GetStringAsync("/SteelBar/Records/AlertRecord/ListModal"));
+    }
+
+    [Fact]
     public async Task LandingPageShowsOnlyTheGrantedMenuEntriesUnderTheSteelBarGroup()
     {
         using var granted = new SteelBarHost { GrantedPermissions = "SteelBar.SteelBarBill, SteelBar.SteelBarClient" };
