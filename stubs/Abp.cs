@@ -44,6 +44,7 @@ namespace Volo.Abp.UI.Navigation
         public string Name => name;
         public string DisplayName => displayName;
         public string Url => url;
+        public string Icon => icon;
         public List<ApplicationMenuItem> Items { get; } = new();
         public void AddItem(ApplicationMenuItem item) => Items.Add(item);
     }
