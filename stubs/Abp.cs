@@ -1,5 +1,6 @@
 // Stand-ins for the ABP packages that NuGet does not serve, only the members this module calls, on
 // ASP.NET Core, EF Core and AutoMapper. The theme's layout, script and templates are under Pages/.
+using System.Collections.Concurrent;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -82,11 +83,13 @@ namespace Volo.Abp.Localization
 
     public class JsonStringLocalizerFactory(IOptions<AbpLocalizationOptions> options, IOptions<AbpVirtualFileSystemOptions> files) : IStringLocalizerFactory
     {
-        public IStringLocalizer Create(Type resource)
+        readonly ConcurrentDictionary<Type, IStringLocalizer> _localizers = new();
+
+        public IStringLocalizer Create(Type resource) => _localizers.GetOrAdd(resource, type =>
         {
-            using var json = new CompositeFileProvider(files.Value.FileSets).GetFileInfo(options.Value.Resources[resource]).CreateReadStream();
+            using var json = new CompositeFileProvider(files.Value.FileSets).GetFileInfo(options.Value.Resources[type]).CreateReadStream();
             return new JsonStringLocalizer(JsonDocument.Parse(json).RootElement.GetProperty("texts").Deserialize<Dictionary<string, string>>());
-        }
+        });
 
         public IStringLocalizer Create(string baseName, string location) => throw new NotSupportedException();
     }

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc.Testing;
 
 namespace Zalvotia.Ics.SteelBar.Tests;
 
-// The example host on a new SQLite file.
 public class SteelBarHost : WebApplicationFactory<SteelBarHostModule>
 {
     public string GrantedPermissions { get; init; }
