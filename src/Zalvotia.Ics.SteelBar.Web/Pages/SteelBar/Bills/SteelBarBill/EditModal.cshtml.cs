@@ -28,8 +28,8 @@ namespace Zalvotia.Ics.SteelBar.Web.Pages.SteelBar.Bills.SteelBarBill
 
         public virtual async Task OnGetAsync()
         {
-            var x = await _service.GetAsync(Id);
-            ViewModel = ObjectMapper.Map<SteelBarBillDto, CreateEditSteelBarBillViewModel>(x);
+            var dto = await _service.GetAsync(Id);
+            ViewModel = ObjectMapper.Map<SteelBarBillDto, CreateEditSteelBarBillViewModel>(dto);
         }
 
         /// <summary>

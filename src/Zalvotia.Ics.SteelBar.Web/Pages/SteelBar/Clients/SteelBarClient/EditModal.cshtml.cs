@@ -31,8 +31,8 @@ namespace Zalvotia.Ics.SteelBar.Web.Pages.SteelBar.Clients.SteelBarClient
         /// </summary>
         public virtual async Task OnGetAsync()
         {
-            var x = await _service.GetAsync(Id);
-            ViewModel = ObjectMapper.Map<SteelBarClientDto, CreateEditSteelBarClientViewModel>(x);
+            var dto = await _service.GetAsync(Id);
+            ViewModel = ObjectMapper.Map<SteelBarClientDto, CreateEditSteelBarClientViewModel>(dto);
         }
 
         /// <summary>
